@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace I2.Loc
+{
+	[AddComponentMenu("I2/Localization/SetLanguage")]
+	public class SetLanguage : MonoBehaviour 
+	{
+		public string _Language;
+		
+		void OnClick()
+		{ ApplyLanguage(); }
+		
+		public void ApplyLanguage()
+		{
+			// Unknown or misspelled language names leave the current language unchanged.
+			if (LocalizationManager.HasLanguage(_Language, true, true))
+				LocalizationManager.CurrentLanguage = _Language;
+		}
+	}
+}

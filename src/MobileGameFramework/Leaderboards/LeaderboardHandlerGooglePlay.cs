@@ -1,0 +1,10 @@
+using UnityEngine;
+using GooglePlayGames;
+using UnityEngine.SocialPlatforms;
+
+namespace MobileGameFramework.Leaderboards
+{
+    public class LeaderboardHandlerGooglePlay : LeaderboardHandlerUnitySocial
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace MobileGameFramework.Purchase
+{
+	public class PurchaseConfiguration : MonoBehaviour
+	{
+		public string googlePlayPublicKey;
+		public ProductConfiguration[] productConfigurations;
+	}
+}
