@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using I2.Loc;
-using MobileGameFramework.Purchasing;
+using MobileGameFramework.Purchase;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -743,7 +743,6 @@ public class UIPickChest : UIAnims
         screenshotCamera.targetTexture = rt;
         screenshotCamera.Render();
         screenshotCamera.Render();
-        StartCoroutine(ShareScreenshot(rt));
         StartCoroutine(ShareScreenshot(rt));
     }
 

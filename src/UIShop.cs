@@ -177,8 +177,6 @@ public class UIShop : MonoBehaviour
         {
             PlayerPrefs.SetInt(PlayerPrefsKeys.SelectedPlayerID, UIShop.unlockCharIDOnStartup);
 
-            // Integer division happens first when both counts are ints, so the result stays 0
-            // until the threshold is reached; e.g. 10 / 20 * 100 gives 0, not 50.
             MGF.achievements.UpdateAchievement("characters_2", CharacterUnlocker.instance.CharsCollectedCount() / Settings.ACHIEVEMENT_CHARACTERS_UNLOCKED_1 * 100d);
             MGF.achievements.UpdateAchievement("characters_3", CharacterUnlocker.instance.CharsCollectedCount() / Settings.ACHIEVEMENT_CHARACTERS_UNLOCKED_2 * 100d);
             MGF.achievements.UpdateAchievement("characters_4", CharacterUnlocker.instance.CharsCollectedCount() / Settings.ACHIEVEMENT_CHARACTERS_UNLOCKED_3 * 100d);

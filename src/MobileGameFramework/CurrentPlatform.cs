@@ -62,7 +62,6 @@ namespace MobileGameFramework
 			}
 		}
 
-		private static readonly CurrentPlatform _instance = new CurrentPlatform();
 		
 		public static CurrentPlatform instance
 		{
@@ -76,6 +75,7 @@ namespace MobileGameFramework
 
 		public static string PHONE = "PHONE";
 		public static string TABLET = "TABLET";
+		private static readonly CurrentPlatform _instance = new CurrentPlatform();
 
 
 	    public string platform { get; private set; }

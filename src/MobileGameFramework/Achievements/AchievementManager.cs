@@ -77,7 +77,7 @@ namespace MobileGameFramework.Achievements
 		/// Does nothing until the load callback has fired. With addValues, value is added to stored
 		/// progress, so 30 plus 25 reports 55.
 		/// </summary>
-		public void UpdateAchievement(string id, double value, bool addValues)
+		public void UpdateAchievement(string id, double value, bool addValues = false)
 		{
 			if(!achievementsLoaded)
 			{

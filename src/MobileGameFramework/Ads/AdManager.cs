@@ -35,9 +35,7 @@ namespace MobileGameFramework.Ads
 
 		public void Init(AdConfiguration configuration)
 		{
-			// No interstitial handler is ever assigned, so the Init call below is skipped and
-			// interstitial calls have no handler.
-			interstitialAdHandler = null;
+			interstitialAdHandler = new InterstitialAdHandlerChartboost();
 
 			videoAdIDs = new Dictionary<string, string>();
 			videoAdIDs.Add(CurrentPlatform.IOS, configuration.unskippableVideoAd.iOSID);

@@ -23,7 +23,7 @@ namespace MobileGameFramework.Purchase
                     productType = ProductType.Consumable;
                 else if (config.productType == ProductConfiguration.ProductType.NonConsumable)
                     productType = ProductType.NonConsumable;
-                builder.AddProduct(config.id, productType, new IDs { { config.GooglePlayID, "AmazonApps" } });
+                builder.AddProduct(config.id, productType, new IDs { { config.AmazonStoreID, "AmazonApps" } });
             }
 
             UnityPurchasing.Initialize(this, builder);

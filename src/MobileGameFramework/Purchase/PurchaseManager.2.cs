@@ -97,9 +97,7 @@ namespace MobileGameFramework.Purchase {
 			if (!isBusy) {
 				PurchaseProduct product;
 				try {
-					// GetPurchaseProduct returns null for an unknown id rather than throwing, so
-					// this catch does not handle a missing product.
-					product = GetPurchaseProduct(productID);
+					product = GetPurchaseProduct(productID) ?? throw new ArgumentException();
 				} catch (ArgumentException) {
 					throw new ArgumentException("productID " + productID + " not found", nameof(productID));
 				}

@@ -1,0 +1,11 @@
+using System;
+
+namespace MobileGameFramework.Achievements
+{
+	public interface IAchievementHandler
+	{
+		void Init(Action<Achievement[]> callback);
+		void ShowAchievements();
+		void UpdateAchievement(string id, double value);
+	}
+}

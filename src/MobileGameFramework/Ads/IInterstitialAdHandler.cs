@@ -1,0 +1,9 @@
+namespace MobileGameFramework.Ads
+{
+	public interface IInterstitialAdHandler
+	{
+		void Init(string adID);
+		void ShowAd(System.Action callback);
+		bool IsReady();
+	}
+}
