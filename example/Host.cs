@@ -19,6 +19,7 @@ namespace Example
 			EngineHost.Reset();
 			ServiceHost.Reset();
 			PlayerPrefs.DeleteAll();
+			I2.Loc.LocalizationManager.Reset();
 			EngineHost.SceneBuilder = BuildScene;
 
 			int first = 1;
@@ -135,6 +136,8 @@ namespace Example
 		static void PrintState()
 		{
 			Console.WriteLine("== Scene: " + SceneManager.GetActiveScene().name);
+			bool localised = EngineHost.Roots.Any(r => r.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.GetType().Namespace == "I2.Loc"));
+			if (localised || I2.Loc.LocalizationManager.IsLoaded) Console.WriteLine("== Language: " + I2.Loc.LocalizationManager.CurrentLanguage);
 			foreach (GameObject root in EngineHost.Roots.ToList())
 			{
 				foreach (Text text in root.GetComponentsInChildren<Text>()) Console.WriteLine("== Text " + PathOf(text.transform) + ": " + text.text);

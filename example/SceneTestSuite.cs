@@ -26,22 +26,28 @@ namespace Example
 
 			new GameObject("InfoText").AddComponent<Text>();
 			new GameObject("StartTestsButton").AddComponent<Button>();
+
+			TestSuite suite = new GameObject("TestSuite").AddComponent<TestSuite>();
+			suite.currentPlatform = suite.saveData = suite.achievements = suite.leaderboards = suite.notifications = true;
+			suite.platformString = suite.analytics = suite.purchase = suite.ads = suite.sharing = true;
+
+			Services(
+				new AchievementConfigurationData { id = "achievement1", idApple = "com.example.game.achievement1", idGoogle = "CgkIexample1", idAmazon = "amzn_achievement1" },
+				new AchievementConfigurationData { id = "achievement2", idApple = "com.example.game.achievement2", idGoogle = "CgkIexample2", idAmazon = "amzn_achievement2" },
+				new AchievementConfigurationData { id = "achievementBadData", idApple = "", idGoogle = "", idAmazon = "" });
+		}
+
+		/// <summary>The services: an MGFConfiguration with every service on, configured with these achievements; the Game scene's too.</summary>
+		internal static void Services(params AchievementConfigurationData[] achievements)
+		{
 			new GameObject("AmazonGameCircleManager");
 
 			GameObject scriptUpdater = new GameObject("UnityScriptUpdater");
 			scriptUpdater.SetActive(false);
 			scriptUpdater.AddComponent<UnityScriptUpdater>();
 
-			TestSuite suite = new GameObject("TestSuite").AddComponent<TestSuite>();
-			suite.currentPlatform = suite.saveData = suite.achievements = suite.leaderboards = suite.notifications = true;
-			suite.platformString = suite.analytics = suite.purchase = suite.ads = suite.sharing = true;
-
 			GameObject mgf = new GameObject("MGF");
-			mgf.AddComponent<AchievementConfiguration>().achievementData = new[] {
-				new AchievementConfigurationData { id = "achievement1", idApple = "com.example.game.achievement1", idGoogle = "CgkIexample1", idAmazon = "amzn_achievement1" },
-				new AchievementConfigurationData { id = "achievement2", idApple = "com.example.game.achievement2", idGoogle = "CgkIexample2", idAmazon = "amzn_achievement2" },
-				new AchievementConfigurationData { id = "achievementBadData", idApple = "", idGoogle = "", idAmazon = "" },
-			};
+			mgf.AddComponent<AchievementConfiguration>().achievementData = achievements;
 			mgf.AddComponent<LeaderboardConfiguration>().leaderboardData = new[] {
 				new LeaderboardData { id = "leaderboard1", idApple = "com.example.game.leaderboard1", idGoogle = "CgkIexample3", idAmazon = "amzn_leaderboard1" },
 				new LeaderboardData { id = "leaderboardBadData", idApple = "", idGoogle = "", idAmazon = "" },

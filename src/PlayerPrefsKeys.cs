@@ -13,6 +13,7 @@ public static class PlayerPrefsKeys
 	public const string GoldenBundlePurchased = "GoldenBundlePurchased";
 	public const string IdolCounter = "IdolCounter";
 	public const string MuteSound = "MuteSound";
+	public const string NextGiftTime = "NextGiftTime";
 	public const string PowerupEndTime = "PowerupEndTime";
 	public const string SelectedPlayerID = "SelectedPlayerID";
 	public const string SessionCount = "SessionCount";

@@ -27,10 +27,18 @@ public static class Settings
 
 	// UI (seconds, scale)
 	public const float BLACKFADER_FADE_SPEED = 0.5f;
+	public const float POPUP_ANIM_TIME = 0.5f;
 	public const float SHOP_CHAR_FOCUS_SCALE = 1.5f;
 	public const float SHOP_CHAR_ZOOM_TIME = 0.3f;
 
+	// Run
+	public const float RETRY_INVINCIBLE_TIME = 3f;
+
+	// Coin gift (seconds)
+	public const int GIFT_INTERVAL_SECONDS = 21600;
+
 	// Level placement (steps; max is exclusive)
+	public const int START_TILE_AMOUNT = 10;
 	public const bool RESET_TUTORIAL = false;
 	public const int COIN_AFTER_STEPS_MIN = 8;
 	public const int COIN_AFTER_STEPS_MAX = 16;

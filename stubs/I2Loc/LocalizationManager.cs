@@ -1,6 +1,6 @@
 // Stand-in for the localisation package's core (I2.Loc.LocalizationManager): reads the game's terms from
 // I2/Loc/Terms.tsv next to the build output (a row per term, a "Name [code]" column per language); the
-// first language is the one in force at start. DataFile and Reset are the host's controls.
+// first language is the one in force at start. DataFile, Reset and IsLoaded are the host's controls.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +23,9 @@ namespace I2.Loc
 			terms = null;
 			current = 0;
 		}
+
+		/// <summary>Host control: whether anything has read the terms since the last Reset.</summary>
+		public static bool IsLoaded { get { return terms != null; } }
 
 		static void Load()
 		{
