@@ -25,8 +25,8 @@ namespace Example
 			int first = 1;
 			while (first < args.Length && args[first].StartsWith("pref:")) Step(args[first++]);
 			if (args.Length > 0) EngineHost.LoadScene(args[0]);
-			// a user acts after the scene's first frame (Awake, Start)
-			EngineHost.Frame();
+			// a user acts once the scene has started (Awake, Start)
+			EngineHost.RunStarts();
 			for (int i = first; i < args.Length; i++) Step(args[i]);
 
 			PrintState();
@@ -99,10 +99,10 @@ namespace Example
 			string name = head.Substring(dot + 1);
 			foreach (MonoBehaviour component in go.GetComponentsInChildren<MonoBehaviour>(true).Where(c => c.gameObject == go))
 			{
-				MethodInfo method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
+				MethodInfo method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(m => m.Name == name
+					&& m.GetParameters().Length >= args.Length && m.GetParameters().Count(p => !p.IsOptional) <= args.Length);
 				if (method == null) continue;
-				object[] values = method.GetParameters().Select((p, i) => Convert(args[i].Trim(), p.ParameterType)).ToArray();
+				object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i].Trim(), p.ParameterType) : p.DefaultValue).ToArray();
 				if (method.Invoke(component, values) is IEnumerator routine) component.StartCoroutine(routine);
 				return;
 			}
@@ -122,7 +122,7 @@ namespace Example
 		{
 			string line = PathOf(t) + (t.gameObject.activeInHierarchy ? " active" : " inactive") + " pos " + t.localPosition + " scale " + t.localScale;
 			Text text = t.GetComponent<Text>();
-			if (text != null) line += " text \"" + text.text + "\"";
+			if (text != null) line += " text \"" + text.text + "\" size " + text.fontSize;
 			Button button = t.GetComponent<Button>();
 			if (button != null) line += button.interactable ? " button interactable" : " button not interactable";
 			Image image = t.GetComponent<Image>();

@@ -10,16 +10,9 @@ namespace Example
 	{
 		public static void Game()
 		{
-			Services(
-				new AchievementConfigurationData { id = "coins_spent_1", idApple = "com.example.game.coins_spent_1", idGoogle = "CgkIexample4", idAmazon = "amzn_coins_spent_1" },
-				new AchievementConfigurationData { id = "coins_spent_2", idApple = "com.example.game.coins_spent_2", idGoogle = "CgkIexample5", idAmazon = "amzn_coins_spent_2" },
-				new AchievementConfigurationData { id = "coins_spent_3", idApple = "com.example.game.coins_spent_3", idGoogle = "CgkIexample6", idAmazon = "amzn_coins_spent_3" });
+			Services(GameAchievements());
 
-			SoundManager sound = new GameObject("SoundManager").AddComponent<SoundManager>();
-			string[] sounds = { "Button1", "Button2", "Loop1", "Loop2", "Screenshot", "TimerTick1", "UnlockBundleContent", "Woosh1" };
-			sound.sounds = new AudioSource[sounds.Length];
-			for (int i = 0; i < sounds.Length; i++)
-				sound.sounds[i] = GameNode("Sound_" + sounds[i], sound.transform).AddComponent<AudioSource>();
+			GameSounds();
 
 			Lane lane = new GameObject("Lane").AddComponent<Lane>();
 			new GameObject("Player").AddComponent<Player>();
@@ -80,6 +73,7 @@ namespace Example
 			goldenMonkey.gameObject.SetActive(false);
 			GameNode("Loader", canvas).AddComponent<UILoader>().gameObject.SetActive(false);
 			GameNode("Flash", canvas).AddComponent<UIFlash>().gameObject.AddComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
+			Options(canvas);
 
 			// The logo over everything: its covers must be active when UILogo wakes.
 			UILogo logo = GameNode("UILogo", canvas).AddComponent<UILogo>();
@@ -89,6 +83,16 @@ namespace Example
 			GameNode("LogoGfx", GameNode("Logo", logo.transform).AddComponent<Animator>().transform);
 			GameNode("Forground_UILogo", logo.transform).AddComponent<Image>().color = new Color(0f, 0f, 0f, 1f);
 			GameNode("Forground_UILogo_Start", logo.transform).AddComponent<Image>().color = new Color(0f, 0f, 0f, 1f);
+		}
+
+		/// <summary>The SoundManager, kept across scenes, with a sound a SND_ id.</summary>
+		static void GameSounds()
+		{
+			SoundManager sound = new GameObject("SoundManager").AddComponent<SoundManager>();
+			string[] sounds = { "Button1", "Button2", "Loop1", "Loop2", "Screenshot", "TimerTick1", "UnlockBundleContent", "Woosh1" };
+			sound.sounds = new AudioSource[sounds.Length];
+			for (int i = 0; i < sounds.Length; i++)
+				sound.sounds[i] = GameNode("Sound_" + sounds[i], sound.transform).AddComponent<AudioSource>();
 		}
 
 		/// <summary>The pools the placer finds; each prefab a blank object with its model child.</summary>

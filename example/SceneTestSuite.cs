@@ -1,5 +1,6 @@
 // Scene "TestSuite": the framework's test screen, an MGFConfiguration with every service on and the
 // data its checks expect, and the configured achievements as each sign-in service's server data.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using MobileGameFramework;
@@ -59,7 +60,7 @@ namespace Example
 			mgf.AddComponent<PurchaseConfiguration>().productConfigurations = new[] {
 				new ProductConfiguration { id = "100coins", AppleAppStoreID = "com.example.game.100coins", GooglePlayID = "com.example.game.100coins", AmazonStoreID = "com.example.game.amzn.100coins", productType = ProductConfiguration.ProductType.Consumable },
 				new ProductConfiguration { id = "noads", AppleAppStoreID = "com.example.game.noads", GooglePlayID = "com.example.game.noads", AmazonStoreID = "com.example.game.amzn.noads", productType = ProductConfiguration.ProductType.NonConsumable },
-			};
+			}.Concat(ShopProducts()).ToArray();
 			mgf.AddComponent<SaveDataConfiguration>().saveData = new[] {
 				new SaveDataConfigurationPair { key = "levelProgress", defaultValue = "0" },
 			};

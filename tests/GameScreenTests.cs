@@ -236,6 +236,8 @@ public class GameScreenTests
 			EngineHost.Run(1f);
 			Assert.Equal(new Vector3(1f, 1f, 1f), Obj(popup).transform.localScale);
 		}
+		Get<UIControlsPopup>("Popup_Controls").ChooseControlsButtons();
+		Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefsKeys.UseButtonControls, -1));
 		Get<UIControlsPopup>("Popup_Controls").ChooseControlsTouch();
 		Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsKeys.UseButtonControls, -1));
 		Get<UIGiftReminderPopup>("Popup_GiftReminder").YesButtonPressed();
