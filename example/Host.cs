@@ -22,9 +22,13 @@ namespace Example
 			I2.Loc.LocalizationManager.Reset();
 			EngineHost.SceneBuilder = BuildScene;
 
-			int first = 1;
+			// the scene is the first argument that is not a pref: step; pref: steps before the first other step
+			// set their values before the scene is built
+			int scene = 0;
+			while (scene < args.Length && args[scene].StartsWith("pref:")) Step(args[scene++]);
+			int first = scene + 1;
 			while (first < args.Length && args[first].StartsWith("pref:")) Step(args[first++]);
-			if (args.Length > 0) EngineHost.LoadScene(args[0]);
+			if (scene < args.Length) EngineHost.LoadScene(args[scene]);
 			// a user acts once the scene has started (Awake, Start)
 			EngineHost.RunStarts();
 			for (int i = first; i < args.Length; i++) Step(args[i]);

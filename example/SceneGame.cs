@@ -2,7 +2,6 @@
 // object pools with blank placeholder prefabs, the screens over the run, the popups, and the services.
 using UnityEngine;
 using UnityEngine.UI;
-using MobileGameFramework.Achievements;
 
 namespace Example
 {
