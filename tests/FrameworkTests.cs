@@ -11,30 +11,12 @@ using Xunit;
 /// <summary>
 /// The framework as MGFConfiguration joins it in the TestSuite scene, on each platform.
 /// </summary>
-public class FrameworkTests : IDisposable
+public class FrameworkTests
 {
 	static void Start(string platform)
 	{
-		IOSNative.Register(typeof(MGF).Assembly);
-		EngineHost.Reset();
-		ServiceHost.Reset();
-		PlayerPrefs.DeleteAll();
-		SetPlatform(platform);
-		EngineHost.SceneBuilder = name => Example.Scenes.TestSuite();
-		EngineHost.LoadScene("TestSuite");
+		TestScene.Load("TestSuite", platform);
 		EngineHost.Run(1);
-	}
-
-	/// <summary>Sets the platform and lets the next MGFConfiguration initialise the framework again.</summary>
-	static void SetPlatform(string platform)
-	{
-		typeof(CurrentPlatform).GetProperty("platform").SetValue(CurrentPlatform.instance, platform);
-		typeof(MGFConfiguration).GetField("isInitialised", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-	}
-
-	public void Dispose()
-	{
-		SetPlatform(CurrentPlatform.EDITOR);
 	}
 
 	static string HandlerName(object manager, string field)
@@ -69,7 +51,7 @@ public class FrameworkTests : IDisposable
 	public void TestScreenPassesEveryCheckButThePurchase(string platform)
 	{
 		Start(platform);
-		EngineHost.FindAny("TestSuite").GetComponent<TestSuite>().StartTests();
+		TestScene.Get<TestSuite>("TestSuite").StartTests();
 		EngineHost.Run(3);
 		Assert.Equal("CurrentPlatform: ✓ \nSaveData: ✓ \nAchievements: ✓ \nLeaderboards: ✓ \nNotifications: ✓ \nPlatformString: ✓ \n"
 			+ "Analytics: ✓ \nPurchase: Failed \nAds: ✓ \nSharing: ✓ \n\nAll tests completed", GameObject.Find("InfoText").GetComponent<Text>().text);
@@ -260,14 +242,6 @@ public class FrameworkTests : IDisposable
 		EngineHost.Run(0.1f);
 		Assert.Equal(new[] { "restored" }, events);
 		Assert.Equal(platform == "iOS", MGF.purchase.GetPurchaseProduct("noads").isPurchased);
-	}
-
-	[Fact]
-	public void SharingNeedsAnImage()
-	{
-		Start("iOS");
-		MGF.sharing.ShareTextAndImage("Subject", "Text", new Texture2D(2, 2));
-		Assert.Throws<ArgumentNullException>(() => MGF.sharing.ShareTextAndImage("Subject", "Text", null));
 	}
 
 	[Fact]

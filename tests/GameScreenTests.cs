@@ -1,19 +1,17 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
+using MobileGameFramework;
 using MobileGameFramework.Notifications;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestScene;
 
 /// <summary>The game screen (scene Game): continue, score, powerups, logo, coin reward, pause, popups, placer.</summary>
 public class GameScreenTests
 {
-	static GameObject Obj(string path) { return EngineHost.FindAny(path); }
-	static T Get<T>(string path) { return Obj(path).GetComponent<T>(); }
-
 	/// <summary>A fresh Game scene after its first frame, its score set up as the run's start does; the prefs are set before it is built.</summary>
 	static void Build(params (string key, int value)[] prefs)
 	{
@@ -22,26 +20,10 @@ public class GameScreenTests
 
 	static void Build(Action setup)
 	{
-		EngineHost.Reset();
-		ServiceHost.Reset();
-		PlayerPrefs.DeleteAll();
-		typeof(MobileGameFramework.MGFConfiguration).GetField("isInitialised", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		UIPause.IS_PAUSE = false;
-		setup();
-		EngineHost.SceneBuilder = name => Example.Scenes.Game();
-		EngineHost.LoadScene("Game");
+		Load("Game", CurrentPlatform.EDITOR, setup);
 		Get<UIScore>("Score").Init(false);
 		EngineHost.Frame();
-	}
-
-	static string Output(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return output.ToString();
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System.IO;
 using I2.Loc;
+using MobileGameFramework;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -8,8 +9,7 @@ public class LocalisationTests
 {
 	public LocalisationTests()
 	{
-		EngineHost.Reset();
-		PlayerPrefs.DeleteAll();
+		TestScene.Reset(CurrentPlatform.EDITOR);
 		LocalizationManager.Reset();
 	}
 
@@ -98,7 +98,7 @@ public class LocalisationTests
 	public void DemoTargetEmitsThenMoves()
 	{
 		Example.Scenes.Demo();
-		DemoSceneTarget target = EngineHost.FindAny("Target").GetComponent<DemoSceneTarget>();
+		DemoSceneTarget target = TestScene.Get<DemoSceneTarget>("Target");
 		target.transform.position = new Vector3(1f, 2f, 0f);
 		EngineHost.Send(target.gameObject, "OnTriggerEnter");
 		Assert.Equal(30, target.hitEffect.particleCount);

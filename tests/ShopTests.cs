@@ -1,33 +1,23 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using I2.Loc;
 using MobileGameFramework;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static TestScene;
 
 /// <summary>The character shop, bundle opening, chest picking and options screens, and CharacterUnlocker.</summary>
 public class ShopTests : IDisposable
 {
-	static GameObject Obj(string path) { return EngineHost.FindAny(path); }
-	static T Get<T>(string path) { return Obj(path).GetComponent<T>(); }
 	static UIShop Shop { get { return Get<UIShop>("Shop"); } }
 
 	/// <summary>A fresh scene on that platform after its first frame (or only its starts); prefs set before it is built.</summary>
 	static void Load(string scene, string platform, bool firstFrame, params (string key, int value)[] prefs)
 	{
-		EngineHost.Reset();
-		ServiceHost.Reset();
-		PlayerPrefs.DeleteAll();
-		typeof(CurrentPlatform).GetProperty("platform").SetValue(CurrentPlatform.instance, platform);
-		typeof(MGFConfiguration).GetField("isInitialised", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		UnityEngine.Random.InitState(1);
-		foreach (var pref in prefs) PlayerPrefs.SetInt(pref.key, pref.value);
-		EngineHost.SceneBuilder = name => typeof(Example.Scenes).GetMethod(name).Invoke(null, null);
-		EngineHost.LoadScene(scene);
+		TestScene.Load(scene, platform, prefs);
 		if (firstFrame) EngineHost.Frame();
 		else EngineHost.RunStarts();
 	}
@@ -36,18 +26,7 @@ public class ShopTests : IDisposable
 
 	public void Dispose()
 	{
-		typeof(CurrentPlatform).GetProperty("platform").SetValue(CurrentPlatform.instance, CurrentPlatform.EDITOR);
 		LocalizationManager.CurrentLanguage = "English";
-	}
-
-	static string Output(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return output.ToString();
 	}
 
 	/// <summary>Drags the shop's content so that slot k (1-based: the random pick, characters 1 to 59, the bundles) is centred.</summary>
