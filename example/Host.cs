@@ -92,7 +92,7 @@ namespace Example
 			return go;
 		}
 
-		/// <summary>Object.Method or Object.Method(a,b,...): calls that public method on a component of Object.</summary>
+		/// <summary>Object.Method or Object.Method(a,b,...): calls that public method on a component of Object, or on Object itself.</summary>
 		static void CallMethod(string call)
 		{
 			int open = call.IndexOf('(');
@@ -101,13 +101,14 @@ namespace Example
 			int dot = head.LastIndexOf('.');
 			GameObject go = Find(head.Substring(0, dot));
 			string name = head.Substring(dot + 1);
-			foreach (MonoBehaviour component in go.GetComponentsInChildren<MonoBehaviour>(true).Where(c => c.gameObject == go))
+			// the object's own methods (SetActive) too, as the game's code activates a popup
+			foreach (object component in go.GetComponentsInChildren<MonoBehaviour>(true).Where(c => c.gameObject == go).Append<object>(go))
 			{
 				MethodInfo method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(m => m.Name == name
 					&& m.GetParameters().Length >= args.Length && m.GetParameters().Count(p => !p.IsOptional) <= args.Length);
 				if (method == null) continue;
 				object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i].Trim(), p.ParameterType) : p.DefaultValue).ToArray();
-				if (method.Invoke(component, values) is IEnumerator routine) component.StartCoroutine(routine);
+				if (method.Invoke(component, values) is IEnumerator routine) ((MonoBehaviour)component).StartCoroutine(routine);
 				return;
 			}
 			throw new ArgumentException("No public method " + name + " with " + args.Length + " arguments on '" + go.name + "'");

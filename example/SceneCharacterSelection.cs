@@ -56,12 +56,19 @@ namespace Example
 			new GameObject("Shop").AddComponent<UIShop>().content = content;
 		}
 
-		/// <summary>Every achievement of the game: coins spent and characters collected.</summary>
+		/// <summary>Every achievement of the game, coins spent and characters collected, also defined on each sign-in service.</summary>
 		internal static AchievementConfigurationData[] GameAchievements()
 		{
-			return new[] { "coins_spent_1", "coins_spent_2", "coins_spent_3", "characters_2", "characters_3", "characters_4" }
+			AchievementConfigurationData[] achievements = new[] { "coins_spent_1", "coins_spent_2", "coins_spent_3", "characters_2", "characters_3", "characters_4" }
 				.Select((id, i) => new AchievementConfigurationData { id = id, idApple = "com.example.game." + id, idGoogle = "CgkIexample" + (i + 4), idAmazon = "amzn_" + id })
 				.ToArray();
+			foreach (AchievementConfigurationData a in achievements)
+			{
+				ServiceHost.GameCenter.DefineAchievement(a.idApple, a.id, "Done", "To do", true);
+				ServiceHost.GooglePlay.DefineAchievement(a.idGoogle, a.id, "Done", "To do", true);
+				ServiceHost.GameCircle.DefineAchievement(a.idAmazon, a.id, "Done", "To do", true);
+			}
+			return achievements;
 		}
 
 		/// <summary>Every product the shop sells: the characters, the starter and the golden bundle.</summary>

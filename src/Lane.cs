@@ -17,6 +17,11 @@ public class Lane : MonoBehaviour
 	public bool inputActive;
 	public bool logoGone;
 
+	void Awake()
+	{
+		GameObject.Find("Score").GetComponent<UIScore>().Init(isBonusLevel);
+	}
+
 	public int GetLaneType()
 	{
 		return laneType;

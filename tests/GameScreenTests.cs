@@ -12,18 +12,32 @@ using static TestScene;
 /// <summary>The game screen (scene Game): continue, score, powerups, logo, coin reward, pause, popups, placer.</summary>
 public class GameScreenTests
 {
-	/// <summary>A fresh Game scene after its first frame, its score set up as the run's start does; the prefs are set before it is built.</summary>
+	/// <summary>A fresh Game scene after its first frame; the prefs are set before it is built.</summary>
 	static void Build(params (string key, int value)[] prefs)
 	{
 		Build(() => { foreach (var pref in prefs) PlayerPrefs.SetInt(pref.key, pref.value); });
 	}
 
-	static void Build(Action setup)
+	static void Build(Action setup, string platform = "Editor")
 	{
 		UIPause.IS_PAUSE = false;
-		Load("Game", CurrentPlatform.EDITOR, setup);
-		Get<UIScore>("Score").Init(false);
+		Load("Game", platform, setup);
 		EngineHost.Frame();
+	}
+
+	[Theory]
+	[InlineData("iOS")]
+	[InlineData("Android")]
+	[InlineData("FireOS")]
+	public void PayingToContinueReportsTheCoinsSpentAchievements(string platform)
+	{
+		Build(() => PlayerPrefs.SetInt(PlayerPrefsKeys.CoinCount, 500), platform);
+		EngineHost.Run(1f);
+		Get<UIContinue>("Continue").Show(false, false, false, false, false);
+		string output = Output(() => Get<UIContinue>("Continue").onContinueCoins());
+
+		Assert.Equal(3, output.Split('\n').Count(line => line == "Successfully reported achievement progress"));
+		Assert.Equal(Settings.RESURRECT_PRICE / Settings.ACHIEVEMENT_COINS_SPENT_1 * 100d, MGF.achievements.GetAchievement("coins_spent_1").progressPercent, 3);
 	}
 
 	[Fact]
@@ -206,6 +220,40 @@ public class GameScreenTests
 		Assert.False(UIPause.IS_PAUSE);
 		Assert.False(Obj("Pause").activeSelf);
 		Assert.Equal(new Vector3(1f, 0f, 5f), Obj("Player").transform.localPosition);
+	}
+
+	[Fact]
+	public void ChangeCharacterFadesOutToTheShop()
+	{
+		Build();
+		string output = Output(() =>
+		{
+			Get<UIScore>("Score").setScore(100);
+			EngineHost.Run(1f);
+			Get<UIScore>("Score").onChangeCharacterFromGame();
+			EngineHost.Run(2f);
+		});
+
+		Assert.DoesNotContain("Exception", output);
+		Assert.Contains("LoadSceneAfterFade - targetScene: CharacterSelection", output);
+		Assert.Equal("CharacterSelection", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+	}
+
+	[Theory]
+	[InlineData("PopupReminder")]
+	[InlineData("GoldenMonkeyOffer")]
+	public void OfferPopupsScaleInWhenActivatedAndClose(string popup)
+	{
+		Build();
+		Obj(popup).SetActive(true);
+		EngineHost.Frame();
+		Assert.InRange(Obj(popup + "/Content").transform.localScale.x, 0.5f, 0.9f);
+		EngineHost.Run(1f);
+		Assert.Equal(new Vector3(1f, 1f, 1f), Obj(popup + "/Content").transform.localScale);
+
+		if (popup == "PopupReminder") Get<UIPopupReminder>(popup).On_no();
+		else Get<UIGoldenMonkey>(popup).On_close();
+		Assert.False(Obj(popup).activeSelf);
 	}
 
 	[Fact]

@@ -155,9 +155,9 @@ public class ShopTests : IDisposable
 	{
 		Load("CharacterSelection");
 		Focus(2);
-		Shop.PlayButtonPressed();
-		EngineHost.Run(1f);
+		string output = Output(() => { Shop.PlayButtonPressed(); EngineHost.Run(2f); });
 
+		Assert.DoesNotContain("Exception", output);
 		Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefsKeys.SelectedPlayerID));
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 	}
