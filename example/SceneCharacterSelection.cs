@@ -45,7 +45,11 @@ namespace Example
 			{
 				GameObject item = GameNode("Char" + id, content.transform);
 				item.AddComponent<UICharHolder>().charID = id;
-				item.AddComponent<UIShopItem>().shopItemID = "char";
+				UIShopItem shopItem = item.AddComponent<UIShopItem>();
+				shopItem.shopItemID = "char";
+				// the Golden Monkey's and the exclusive characters' (56 to 59, named outside the Characters/ terms) Info popups
+				shopItem.isSpecialItem = id == 2 || id >= 56;
+				shopItem.specialItemID = id == 2 ? 3 : id >= 56 ? 4 : 0;
 				items.Add(item);
 			}
 			items.Add(ShopBundle("StarterBundle", 1, content.transform));

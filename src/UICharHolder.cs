@@ -10,7 +10,7 @@ public class UICharHolder : MonoBehaviour
 	public void ZoomIn(bool instant)
 	{
 		ScaleTo(Settings.SHOP_CHAR_FOCUS_SCALE, instant);
-		GameObject.Find("Shop").GetComponent<UIShop>().CheckPlayBuyButton(charID);
+		GameObject.Find("Shop").GetComponent<UIShop>().CheckPlayBuyButton(charID, SpecialItem());
 	}
 
 	public void ZoomOut(bool instant)
@@ -26,12 +26,21 @@ public class UICharHolder : MonoBehaviour
 	public void ShowUnlockAnimation()
 	{
 		RCTween.ScaleFrom(gameObject, new RCTweenObject(0f, 0f, 0f, Settings.SHOP_CHAR_ZOOM_TIME, 0f, RCTween.EaseType_easeOutElastic, false));
-		GameObject.Find("Shop").GetComponent<UIShop>().CheckPlayBuyButton(charID);
+		GameObject.Find("Shop").GetComponent<UIShop>().CheckPlayBuyButton(charID, SpecialItem());
 	}
 
 	public void PrepareForScreenshot()
 	{
 		ScaleTo(Settings.SHOP_CHAR_FOCUS_SCALE, true);
+	}
+
+	/// <summary>
+	/// This character's shop item when it is special (its Info button opens a popup), else null.
+	/// </summary>
+	private UIShopItem SpecialItem()
+	{
+		UIShopItem shopItem = GetComponent<UIShopItem>();
+		return shopItem != null && shopItem.isSpecialItem ? shopItem : null;
 	}
 
 	private void ScaleTo(float scale, bool instant)

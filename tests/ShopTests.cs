@@ -58,6 +58,7 @@ public class ShopTests : IDisposable
 	[InlineData(39, "ButtonFacebook", "Astronaut")]
 	[InlineData(16, "ButtonTwitter", "Surgeon")]
 	[InlineData(61, "ButtonInfo", "Starter Bundle")]
+	[InlineData(57, "ButtonInfo", "Baseball Player")]
 	public void ShopButtonsFollowTheFocus(int slot, string buttons, string name)
 	{
 		Load("CharacterSelection");
@@ -75,11 +76,12 @@ public class ShopTests : IDisposable
 	[Theory]
 	[InlineData(61, "Popup_Bundle1")]
 	[InlineData(62, "Popup_Bundle2")]
-	public void InfoOnABundleOpensItsPopup(int slot, string popup)
+	[InlineData(57, "Popup_BonusCharacters")]
+	public void InfoOnABundleOrExclusiveCharacterOpensItsPopup(int slot, string popup)
 	{
 		Load("CharacterSelection");
 		Focus(slot);
-		Assert.Equal("ChestAnimation", Obj(slot == 61 ? "StarterBundle/chest" : "GoldenBundle/chest").GetComponent<Animator>().state);
+		if (slot > 60) Assert.Equal("ChestAnimation", Obj(slot == 61 ? "StarterBundle/chest" : "GoldenBundle/chest").GetComponent<Animator>().state);
 		Shop.InfoButtonPressed();
 		Assert.True(Obj(popup).activeSelf);
 	}
@@ -99,14 +101,26 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
-	public void PaidPurchaseUnlocksTheGoldenMonkeyWithItsPowerup()
+	public void GoldenMonkeyIsBoughtThroughItsInfoPopup()
 	{
-		Load("CharacterSelection");
+		Load("Game");
+		EngineHost.Run(2f);
+		Get<UIScore>("Score").onChangeCharacterFromGame();
+		EngineHost.Run(2f);
 		Focus(3);
-		ServiceHost.acceptPayments = true;
+		Assert.Equal("ButtonInfo", ActiveButtons());
+		Shop.InfoButtonPressed();
+		EngineHost.Run(1f);
+		Assert.True(Obj("Popup_GoldenMonkey").activeSelf);
+		Assert.Equal(MGF.purchase.GetPurchaseProduct("GoldenMonkey").price, Get<Text>("ButtonBuyGM/Text").text);
 		Shop.BuyButtonPressed();
 		EngineHost.Frame();
+		Assert.False(Unlocked(2));
 
+		ServiceHost.acceptPayments = true;
+		Shop.BuyButtonPressed();
+		EngineHost.Run(1f);
+		Assert.False(Obj("Popup_GoldenMonkey").activeSelf);
 		Assert.True(Unlocked(2));
 		Assert.Equal("2", Get<Text>("Text_Char_Count_Current").text);
 		Assert.Equal(2 / Settings.ACHIEVEMENT_CHARACTERS_UNLOCKED_1 * 100d, MGF.achievements.GetAchievement("characters_2").progressPercent);
