@@ -48,8 +48,8 @@ namespace Example
 				UIShopItem shopItem = item.AddComponent<UIShopItem>();
 				shopItem.shopItemID = "char";
 				// the Golden Monkey's and the exclusive characters' (56 to 59, named outside the Characters/ terms) Info popups
-				shopItem.isSpecialItem = id == 2 || id >= 56;
 				shopItem.specialItemID = id == 2 ? 3 : id >= 56 ? 4 : 0;
+				shopItem.isSpecialItem = shopItem.specialItemID != 0;
 				items.Add(item);
 			}
 			items.Add(ShopBundle("StarterBundle", 1, content.transform));
