@@ -53,6 +53,9 @@ public class UIContinue : UIAnims
 	{
 		gameObject.SetActive(true);
 		SoundManager.instance.PlaySoundWithDelay(SoundManager.SND_TimerTick1, 0.9f);
+		// Each showing starts undecided; an earlier showing left both set.
+		timesUp = false;
+		userClicked = false;
 		
 		justUnlockedIdol1 = idol1;
 		justUnlockedIdol2 = idol2;

@@ -385,6 +385,12 @@ public class UIPickChest : UIAnims
     {
         MGF.ads.OnUnskippableVideoAdAbortedEvent -= VideoAdAborted;
         MGF.ads.OnUnskippableVideoAdFinishedEvent -= VideoAdFinished;
+
+        // The bonus row and the abort button work again, to pick once more or leave.
+        ButtonPick4.GetComponent<Button>().interactable = true;
+        ButtonPick5.GetComponent<Button>().interactable = true;
+        ButtonPick6.GetComponent<Button>().interactable = true;
+        ButtonAbort.GetComponent<Button>().interactable = true;
     }
 
 

@@ -72,6 +72,13 @@ public class GameScreenTests
 		Assert.False(Obj("Continue").activeSelf);
 		Assert.True(Obj("GameOver").activeSelf);
 		Assert.Equal(new[] { false, true, false, false, false }, Get<UIGameOver>("GameOver").justUnlockedIdols);
+
+		// shown again after that timeout, the coins button still pays and retries
+		PlayerPrefs.SetInt(PlayerPrefsKeys.CoinCount, Settings.RESURRECT_PRICE);
+		Get<UIContinue>("Continue").Show(false, false, false, false, false);
+		Get<UIContinue>("Continue").onContinueCoins();
+		Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsKeys.CoinCount));
+		Assert.False(Obj("Continue").activeSelf);
 	}
 
 	[Theory]

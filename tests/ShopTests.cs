@@ -275,6 +275,14 @@ public class ShopTests : IDisposable
 		Get<UIPickChest>("PickChest").onNextButton();
 		Assert.True(Obj("Headline2").activeSelf);
 		Assert.Equal(new[] { true, true, true }, new[] { 4, 5, 6 }.Select(i => Obj("ButtonPick" + i).activeSelf));
+		// an aborted ad opens nothing and leaves the row and the abort button to be pressed again
+		EngineHost.Run(2f);
+		ServiceHost.adsWatchedToEnd = false;
+		Get<UIPickChest>("PickChest").PickChest5();
+		EngineHost.Frame();
+		Assert.Equal(new[] { true, true, true, true }, new[] { "ButtonPick4", "ButtonPick5", "ButtonPick6", "ButtonAbort" }.Select(b => Get<Button>(b).interactable));
+		Assert.NotEqual("ChestAnimation", Obj("ChestHolder5/holder/chest").GetComponent<Animator>().state);
+		ServiceHost.adsWatchedToEnd = true;
 		string output = Output(() => { Get<UIPickChest>("PickChest").PickChest5(); EngineHost.Frame(); });
 		Assert.Contains("video ad", output);
 		Assert.Equal("ChestAnimation", Obj("ChestHolder5/holder/chest").GetComponent<Animator>().state);
