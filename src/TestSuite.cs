@@ -73,6 +73,9 @@ public class TestSuite : MonoBehaviour
 	public void StartTests()
 	{
 		Debug.Log("STARTING TESTS");
+		// With no test enabled there is nothing to run, and the button stays on.
+		if (testCases.Count == 0)
+			return;
 		// The button stays off so a second run cannot start while one is in progress.
 		startTestsButton.interactable = false;
 		currentTestCaseIndex = 0;

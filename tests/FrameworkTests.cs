@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using MobileGameFramework;
@@ -41,6 +42,8 @@ public class FrameworkTests
 			HandlerName(MGF.achievements, "achievementHandler"), HandlerName(MGF.leaderboards, "leaderboardHandler"),
 			HandlerName(MGF.saveData, "saveDataHandler"), HandlerName(MGF.purchase, "purchaseHandler"),
 			HandlerName(MGF.sharing, "sharingHandler"), HandlerName(MGF.notifications, "notificationHandler")));
+		// the platform was first read on the editor (no UNITY_PLATFORM), which also sets the device
+		Assert.Contains(CurrentPlatform.instance.device, new[] { CurrentPlatform.PHONE, CurrentPlatform.TABLET });
 	}
 
 	[Theory]
@@ -143,23 +146,43 @@ public class FrameworkTests
 	[InlineData("FireOS")]
 	public void SaveDataRoundTrips(string platform)
 	{
-		Start(platform);
+		TestScene.Load("TestSuite", platform);
 		int saved = 0, loaded = 0;
 		MGF.saveData.OnDataSavedEvent += () => saved++;
 		MGF.saveData.OnDataLoadedEvent += () => loaded++;
-		if (platform == "FireOS")
-		{
-			MGF.saveData.Load();
-			Assert.Equal("0", MGF.saveData.GetString("levelProgress"));
-		}
+		// the first start: nothing saved yet, and not yet signed in to the cloud
+		MGF.saveData.Load();
+		Assert.Equal("0", MGF.saveData.GetString("levelProgress"));
+		EngineHost.Run(1);
+		MGF.saveData.SetString("playerName", "");
+		MGF.saveData.SetString("coins", "3");
 		MGF.saveData.SetInt("levelProgress", 7);
 		MGF.saveData.Save();
 		MGF.saveData.SetInt("levelProgress", 8);
 		MGF.saveData.Load();
 		Assert.Equal(1, saved);
-		Assert.Equal(platform == "FireOS" ? 2 : 1, loaded);
+		Assert.Equal(2, loaded);
 		Assert.Equal(7, MGF.saveData.GetInt("levelProgress"));
+		// the cloud save brings back every key it holds, an empty value in its place
+		if (platform == "Android")
+			Assert.Equal(("", "3"), (MGF.saveData.GetString("playerName"), MGF.saveData.GetString("coins")));
 	}
+
+	[Fact]
+	public void FloatsReadTheSameUnderAnotherLanguage()
+	{
+		Start("Editor");
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			MGF.saveData.SetFloat("levelProgress", 4.5f);
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Assert.Equal(4.5f, MGF.saveData.GetFloat("levelProgress"));
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
+	}
+
 
 	static List<string> WatchPurchases()
 	{

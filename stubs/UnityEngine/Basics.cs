@@ -26,6 +26,8 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
+		// The values are kept in memory only, so there is no file to write.
+		public static void Save() { }
 
 		/// <summary>Host control: every stored value, by key.</summary>
 		public static IEnumerable<KeyValuePair<string, object>> All { get { return values; } }

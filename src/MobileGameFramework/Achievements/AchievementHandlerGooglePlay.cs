@@ -18,11 +18,11 @@ namespace MobileGameFramework.Achievements
 
 		protected override void OnAchievementsLoaded(IAchievement[] unityAchievements)
 		{
-			// With no achievements the load callback never fires, so achievementsLoaded stays
-			// false.
+			// With no achievements the load callback gets an empty array.
 			if(unityAchievements.Length == 0)
 			{
 				Debug.Log("No achievements found");
+				OnAchievementsLoadedCallback(new Achievement[0]);
 				return;
 			}
 			else

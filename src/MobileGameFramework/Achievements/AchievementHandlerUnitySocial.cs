@@ -68,10 +68,11 @@ namespace MobileGameFramework.Achievements
 
         protected virtual void OnAchievementsLoaded(IAchievement[] unityAchievements)
         {
-            // No entries means the callback is never invoked.
+            // No entries: the callback gets an empty array, so the caller still has its answer.
             if (unityAchievements.Length == 0)
             {
                 UnityEngine.Debug.Log("Error: no achievements found");
+                OnAchievementsLoadedCallback(new Achievement[0]);
                 return;
             }
             else

@@ -17,6 +17,7 @@ namespace MobileGameFramework.Ads
 
 		public void ShowAd(System.Action callback)
 		{
+			ChartboostSDK.Chartboost.didDismissInterstitial -= OnAdClosed;
 			ChartboostSDK.Chartboost.didDismissInterstitial += OnAdClosed;
 			OnAdClosedCallback = callback;
 			ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.MainMenu);

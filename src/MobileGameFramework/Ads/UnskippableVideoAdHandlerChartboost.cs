@@ -20,7 +20,10 @@ namespace MobileGameFramework.Ads
 		{
 			// Reset per showing so only a completion event during this showing counts as finished.
 			completedRewardedVideo = false;
-			// Handlers are added per showing and removed on dismiss, so each dismiss reports once.
+			// Handlers are added per showing, after any left by a showing that was never dismissed
+			// are removed, so each dismiss reports once.
+			ChartboostSDK.Chartboost.didDismissRewardedVideo -= OnVideoFinished;
+			ChartboostSDK.Chartboost.didCompleteRewardedVideo -= DidCompleteRewardedVideo;
 			ChartboostSDK.Chartboost.didDismissRewardedVideo += OnVideoFinished;
 			ChartboostSDK.Chartboost.didCompleteRewardedVideo += DidCompleteRewardedVideo;
 			OnVideoFinishedCallback = callback;

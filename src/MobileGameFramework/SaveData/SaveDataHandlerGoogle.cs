@@ -60,11 +60,15 @@ namespace MobileGameFramework.SaveData {
                 // write fails.
                 PlayerPrefs.SetString(keyValue.Key, keyValue.Value);
             }
+            PlayerPrefs.Save();
             
-            // When not authenticated the saved callback is never called, so no saved event
-            // follows.
+            // When not authenticated only the local backup is written, and the save reports a
+            // failure.
             if (isAuthenticated) {
                 OpenSavedGame(saveFileName);
+            }
+            else {
+                OnDataSavedCallback(false);
             }
         }
 
@@ -99,9 +103,10 @@ namespace MobileGameFramework.SaveData {
                 }
             }
             else {
-                // A failed open during a save only logs; the callback is not called in that case.
+                // A failed open during a save keeps only the local backup and reports a failure.
                 if (willWriteData) {
                     Debug.LogWarning("Cloud storage not available! Data has been saved to lokal storage.");
+                    OnDataSavedCallback(false);
                 }
                 else {
                     LoadFromLocalStorage();
@@ -153,8 +158,8 @@ namespace MobileGameFramework.SaveData {
 
             Dictionary<string, string> savedData = new Dictionary<string, string>();
             foreach (SaveDataConfigurationPair config in configuration.saveData) {
-                // Missing keys come back as empty strings, not as the configured defaults.
-                savedData.Add(config.key, PlayerPrefs.GetString(config.key));
+                // Missing keys come back as the configured defaults.
+                savedData.Add(config.key, PlayerPrefs.GetString(config.key, config.defaultValue));
             }
             OnDataLoadedCallback(savedData);
         }
@@ -187,11 +192,11 @@ namespace MobileGameFramework.SaveData {
             }
             else //If the savegame wasnt empty, we parse it quite easily just as saved above
             {
-                // Dropping empty entries shifts the pairs when a value is empty: "a;;b;1;" splits
-                // into a, b, 1, which throws past the end.
-                var split = str.Split(new string[] {dataDelimiter}, StringSplitOptions.RemoveEmptyEntries);
+                // Empty entries are kept so an empty value keeps its place: "a;;b;1;" splits into
+                // a, "", b, 1 and a last empty piece, which the loop leaves out.
+                var split = str.Split(new string[] {dataDelimiter}, StringSplitOptions.None);
                 
-                for (int i = 0; i < split.Length; i += 2) {
+                for (int i = 0; i + 1 < split.Length; i += 2) {
                     dict.Add(split[i], split[i + 1]);
                 }
             }

@@ -29,10 +29,11 @@ namespace MobileGameFramework.SaveData {
          *          The method to be called when the data was saved.
          */
         public void Save(Dictionary<string, string> dict, Action<bool> callback) {
-            // Values are staged in PlayerPrefs and written to disk when Unity saves PlayerPrefs.
+            // Values are staged in PlayerPrefs and written to disk before success is reported.
             foreach (var keyValue in dict) {
                 PlayerPrefs.SetString(keyValue.Key, keyValue.Value);
             }
+            PlayerPrefs.Save();
             callback(true);
         }
 
@@ -45,9 +46,8 @@ namespace MobileGameFramework.SaveData {
         public void Load(Action<Dictionary<string, string>> callback) {
             Dictionary<string, string> dict = new Dictionary<string, string>();
             foreach (SaveDataConfigurationPair config in configuration.saveData) {
-                // A key that was never saved comes back as an empty string, not as its configured
-                // default.
-                dict.Add(config.key, PlayerPrefs.GetString(config.key));
+                // A key that was never saved comes back as its configured default.
+                dict.Add(config.key, PlayerPrefs.GetString(config.key, config.defaultValue));
             }
             callback(dict);
         }

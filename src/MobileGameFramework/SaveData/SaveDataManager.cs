@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace MobileGameFramework.SaveData {
@@ -107,6 +108,7 @@ namespace MobileGameFramework.SaveData {
         private void OnGameDataSaved(bool success) {
             if(!success) {
                 Debug.LogWarning("Could not save data!");
+                return;
             }
             if (OnDataSavedEvent != null) {
                 OnDataSavedEvent();
@@ -147,8 +149,9 @@ namespace MobileGameFramework.SaveData {
         * Call the Save()-method to save all values.
         */
         public void SetFloat(string key, float value) {
-            // Stored with the current culture, so parsing under a different culture may fail.
-            SetString(key, value.ToString());
+            // Stored with the invariant culture, so it reads the same after the device's language
+            // changes.
+            SetString(key, value.ToString(CultureInfo.InvariantCulture));
         }
 
         public float GetFloat(string key) {
@@ -156,7 +159,7 @@ namespace MobileGameFramework.SaveData {
                 throw new ArgumentException("key " + key + " not found", "key");
             }
             // Throws FormatException on an empty or non-numeric stored string.
-            return float.Parse(GetString(key));
+            return float.Parse(GetString(key), CultureInfo.InvariantCulture);
         }
 
         public void SetInt(string key, int value)
