@@ -183,7 +183,6 @@ public class FrameworkTests
 		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
-
 	static List<string> WatchPurchases()
 	{
 		List<string> events = new List<string>();
