@@ -222,7 +222,7 @@ public class UIOpenBundle : UIAnims
         int id = goldenmonkey ? Settings.GOLDEN_MONKEY_POSITION + 1 : charID;
 
         GameObject plr = chars[id - 1];
-        UnlockedChar = Instantiate(plr, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+        UnlockedChar = Instantiate(plr, new Vector3(0f, 0f, 0f), Quaternion.identity);
 
         UnlockedChar.transform.SetParent(CharHolderSub.transform);
         UnlockedChar.transform.localEulerAngles = new Vector3(0f, 0f, 0f);

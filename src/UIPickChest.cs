@@ -528,7 +528,7 @@ public class UIPickChest : UIAnims
         {
             chartext += i + ":" + PlayerPrefs.GetInt(PlayerPrefsKeys.UnlockedChar + i) + "\n";
         }
-        UnlockedChar = GameObject.Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        UnlockedChar = GameObject.Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity);
         // SetParent keeps the world pose by default, so local rotation, position and scale are
         // reset to sit the model at the holder's origin at unit size.
         UnlockedChar.transform.SetParent(CharHolderSub.transform);
