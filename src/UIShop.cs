@@ -209,7 +209,7 @@ public class UIShop : MonoBehaviour
 
         Text_Char_Count_Current.GetComponent<Text>().text = CharacterUnlocker.instance.CharsCollectedCount().ToString();
         // The maximum shown is fixed and not derived from the item list.
-        Text_Char_Count_Max.GetComponent<Text>().text = "/" + 59;
+        Text_Char_Count_Max.GetComponent<Text>().text = "/" + Settings.CHARACTER_COUNT;
         // The scene opens under the black fader; it is deactivated after the fade so it stops
         // blocking input.
         RCTween.FadeOut(BlackFader, Settings.BLACKFADER_FADE_SPEED, 0f, "linear");
@@ -340,7 +340,7 @@ public class UIShop : MonoBehaviour
         Application.OpenURL("https://www.facebook.com/examplestudio/");
 		
 		// The gift is written before the delayed refresh so the count and animation reflect it.
-		PlayerPrefs.SetInt(PlayerPrefsKeys.UnlockedChar + 38, 1);
+		PlayerPrefs.SetInt(PlayerPrefsKeys.UnlockedChar + Settings.FACEBOOK_GIFT_CHARACTER, 1);
 		// The short delay gives PlayerPrefs and the unlock state a frame to settle before the
 		// collected count is re-read.
 		StartCoroutine(UnlockGiftCharacterWithDelay(0.05f));
@@ -353,7 +353,7 @@ public class UIShop : MonoBehaviour
         Application.OpenURL("https://twitter.com/examplestudio");
 		
 		// Character 15 is the Twitter gift, matching the check in CheckPlayBuyButton.
-		PlayerPrefs.SetInt(PlayerPrefsKeys.UnlockedChar + 15, 1);
+		PlayerPrefs.SetInt(PlayerPrefsKeys.UnlockedChar + Settings.TWITTER_GIFT_CHARACTER, 1);
 		StartCoroutine(UnlockGiftCharacterWithDelay(0.05f));
 	}
 	
@@ -502,11 +502,11 @@ public class UIShop : MonoBehaviour
                 ButtonTwitter.SetActive(false);
 
                 // The social gift characters are unlocked by visiting the page, never by purchase.
-                if (id == 38)
+                if (id == Settings.FACEBOOK_GIFT_CHARACTER)
                 {
                     ButtonFacebook.SetActive(true);
                 }
-                else if (id == 15)
+                else if (id == Settings.TWITTER_GIFT_CHARACTER)
                 {
                     ButtonTwitter.SetActive(true);
                 }
