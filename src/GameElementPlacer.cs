@@ -669,18 +669,18 @@ public class GameElementPlacer : MonoBehaviour
 			}
 		}
 	
-		GameObject coin = gemPool.GetPooledObject();
-	    coin.GetComponent<FallObject>().model.transform.SetParent(coin.transform);
+		GameObject gem = gemPool.GetPooledObject();
+	    gem.GetComponent<FallObject>().model.transform.SetParent(gem.transform);
 
 		int index = UnityEngine.Random.Range(0, currAvailablePositions.Count);
 		Vector3 randPos = currAvailablePositions[index];
 		currAvailablePositions.RemoveAt(index);
 		
 		randPos.z = posZ;
-		coin.transform.localPosition = randPos;
-		coin.transform.LookAt(new Vector3(0f, 0f, posZ));
-		coin.name = "Cart_Item";
-		coin.SetActive(true);
+		gem.transform.localPosition = randPos;
+		gem.transform.LookAt(new Vector3(0f, 0f, posZ));
+		gem.name = "Cart_Item";
+		gem.SetActive(true);
 	}
 
 	public void PlaceCoinStone(float posZ, List<Vector3> currAvailablePositions = null)

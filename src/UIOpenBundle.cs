@@ -402,7 +402,7 @@ public class UIOpenBundle : UIAnims
         // The scene change waits for the background zoom to finish, which runs alongside the
         // one-second delayed fade to black.
         RCTweenObject tw = new RCTweenObject(2f, 2f, 2f, 0.7f, 0f, RCTween.EaseType_easeInBack, false);
-        tw.oncomplete = goBackToGame;
+        tw.oncomplete = goBackToCharacterSelection;
         tw.oncompletetarget = gameObject;
 
         RCTween.ScaleTo(Background, tw);
@@ -410,7 +410,7 @@ public class UIOpenBundle : UIAnims
         TextCharName.GetComponent<Text>().text = string.Empty;
     }
 
-    private void goBackToGame()
+    private void goBackToCharacterSelection()
     {
         SceneManager.LoadScene("CharacterSelection");
     }

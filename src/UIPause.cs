@@ -30,10 +30,10 @@ public class UIPause : MonoBehaviour
 		// Time resumes first, because WaitForSeconds uses scaled time and would never finish at
 		// timeScale 0.
 		Time.timeScale = 1;
-		StartCoroutine(Hide2(0.05f));
+		StartCoroutine(HideAfterDelay(0.05f));
 	}
 
-	IEnumerator Hide2(float delay)
+	IEnumerator HideAfterDelay(float delay)
 	{	
 		yield return new WaitForSeconds(delay);
 		player.ResetCharacterAfterPause();

@@ -4,9 +4,9 @@ using UnityEngine.SceneManagement;
 
 public class UIScore : MonoBehaviour {
 
-    private GameObject text1;
-    private GameObject text2;
-    private GameObject text3;
+    private GameObject lastScoreText;
+    private GameObject topScoreText;
+    private GameObject bonusScoreText;
     private GameObject punshBonus;
 
     private GameObject Forground_UILogo;
@@ -38,8 +38,8 @@ public class UIScore : MonoBehaviour {
             currentFontSize -= 5;
         }
 
-        // text1 is only assigned in Init, so Init must run before the first Update.
-        text1.GetComponent<Text>().fontSize = currentFontSize;
+        // lastScoreText is only assigned in Init, so Init must run before the first Update.
+        lastScoreText.GetComponent<Text>().fontSize = currentFontSize;
     }
 
     //------------------------------------------
@@ -48,19 +48,19 @@ public class UIScore : MonoBehaviour {
         targetFontSize = baseFontSize;
         currentFontSize = targetFontSize;
 
-        text1 = GameObject.Find("Text_Score_Last");
-        text2 = GameObject.Find("Text_Score_Top");
-        text3 = GameObject.Find("Text_Score_Bonus");
+        lastScoreText = GameObject.Find("Text_Score_Last");
+        topScoreText = GameObject.Find("Text_Score_Top");
+        bonusScoreText = GameObject.Find("Text_Score_Bonus");
 
         punshBonus = GameObject.Find("PunshBonus");
 
         Forground_UILogo = GameObject.Find("Forground_UILogo");
 
-        text1.GetComponent<Text>().text = string.Empty;
-        text2.GetComponent<Text>().text = string.Empty;
+        lastScoreText.GetComponent<Text>().text = string.Empty;
+        topScoreText.GetComponent<Text>().text = string.Empty;
 
-        text1.SetActive(!isBonusLevel);
-        text3.SetActive(isBonusLevel);
+        lastScoreText.SetActive(!isBonusLevel);
+        bonusScoreText.SetActive(isBonusLevel);
 
         punshBonus.SetActive(false);
     }
@@ -81,7 +81,7 @@ public class UIScore : MonoBehaviour {
         {
             targetFontSize = 111 + 50;
         }
-        text1.GetComponent<Text>().text = string.Empty + score;
+        lastScoreText.GetComponent<Text>().text = string.Empty + score;
 
         // also store the "top score" if it is higher
         if (score > PlayerPrefs.GetInt(PlayerPrefsKeys.TopScore)) {
@@ -94,7 +94,7 @@ public class UIScore : MonoBehaviour {
     {
         // This relies on setScore having run, because Init leaves the text empty and int.Parse
         // throws on that.
-        int score = int.Parse(text1.GetComponent<Text>().text);
+        int score = int.Parse(lastScoreText.GetComponent<Text>().text);
 
         return score;
     }
@@ -104,7 +104,7 @@ public class UIScore : MonoBehaviour {
     {
         targetFontSize = baseFontSize;
         currentFontSize = baseFontSize;
-        text1.GetComponent<Text>().fontSize = currentFontSize;
+        lastScoreText.GetComponent<Text>().fontSize = currentFontSize;
     }
 
     //------------------------------------------

@@ -446,14 +446,14 @@ public class UIShop : MonoBehaviour
     {
 		// A call with id -1 and an item marks a bundle or other non-character entry; every other
 		// call is treated as a character ID.
-		bool isSpecialItem = true;
+		bool isCharacter = true;
 		if (id == -1 && shopItem != null) {
-			isSpecialItem = false;
+			isCharacter = false;
 		}
 		
         // Only characters already unlocked reach the play state; ID 0, the random pick, never gets
         // a share button.
-        if (PlayerPrefs.GetInt(PlayerPrefsKeys.UnlockedChar + id) == 1 && isSpecialItem)
+        if (PlayerPrefs.GetInt(PlayerPrefsKeys.UnlockedChar + id) == 1 && isCharacter)
         {
             ButtonPlay.SetActive(true);
             ButtonBuy.SetActive(false);

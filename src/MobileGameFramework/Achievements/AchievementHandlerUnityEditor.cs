@@ -17,7 +17,7 @@ namespace MobileGameFramework.Achievements
         /// </summary>
         public void Init(Action<Achievement[]> callback)
         {
-            Achievement[] loadedAchievmeents = new Achievement[achievementConfigurations.Length];
+            Achievement[] loadedAchievements = new Achievement[achievementConfigurations.Length];
             for (int i = 0; i < achievementConfigurations.Length; i++)
             {
                 AchievementConfigurationData data = achievementConfigurations[i];
@@ -29,10 +29,10 @@ namespace MobileGameFramework.Achievements
                 achiev.descriptionUnlocked = "[Unlocked] Debug Description " + i;
                 achiev.descriptionLocked = "[Locked] Debug Description " + i;
 
-                loadedAchievmeents[i] = achiev;
+                loadedAchievements[i] = achiev;
             }
             
-            callback(loadedAchievmeents);
+            callback(loadedAchievements);
         }
 
         public void ShowAchievements()
